@@ -1,5 +1,5 @@
 """Runs the built DataSync.exe as a user does, against stubs/ebookapi.py, and looks at what it leaves."""
-import json, os, shutil, socket, sqlite3, subprocess, sys, time
+import functools, json, os, shutil, socket, sqlite3, subprocess, sys, time
 from pathlib import Path
 
 import pytest
@@ -21,6 +21,7 @@ COMPANIES = {  # companyname: (page, table, querystr leibie or None)
 SQ = "xssjk_sq_jiaosuojian"
 
 
+@functools.cache
 def columns(table):
     with sqlite3.connect(ROOT / "src" / "dataAPP" / "ebook.db") as db:
         return [r[1] for r in db.execute(f"pragma table_info({table})")]
@@ -74,10 +75,13 @@ def sync(tmp_path, company, pages, mode=None, serve=True):
     server = serve and subprocess.Popen([sys.executable, ROOT / "stubs" / "ebookapi.py", "--port", str(port),
                                          "--data", data], stderr=subprocess.DEVNULL)
     try:
-        while server and socket.socket().connect_ex(("127.0.0.1", port)):
+        end = time.time() + 60
+        while server and time.time() < end:
+            with socket.socket() as c:
+                if not c.connect_ex(("127.0.0.1", port)):
+                    break
             time.sleep(0.1)
         proc = subprocess.Popen(["mono", "DataSync.exe"], cwd=app, env={**os.environ, "MONO_IOMAP": "all"})
-        end = time.time() + 60
         while proc.poll() is None and time.time() < end:
             time.sleep(0.5)
             subprocess.run(["xdotool", "key", "Return"])
