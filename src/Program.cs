@@ -144,34 +144,36 @@ namespace DataSync
                 default:
                     break;
             }
-            //新建一个bmp图片 
-            System.Drawing.Image bitmap = new System.Drawing.Bitmap(ow, oh);
-            //新建一个画板 
-            Graphics g = System.Drawing.Graphics.FromImage(bitmap);
-            //设置高质量插值法 
-            g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
-            //设置高质量,低速度呈现平滑程度 
-            g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-            //清空画布并以透明背景色填充 
-            g.Clear(Color.Transparent);
-            //在指定位置并且按指定大小绘制原图片的指定部分 
-            g.DrawImage(originalImage, new Rectangle(0, 0, ow, oh), new Rectangle(srcx, srcy, srcw, srch), GraphicsUnit.Pixel);
+            System.Drawing.Image bitmap = null;
+            Graphics g = null;
             try
             {
+                //新建一个bmp图片 
+                bitmap = new System.Drawing.Bitmap(ow, oh);
+                //新建一个画板 
+                g = System.Drawing.Graphics.FromImage(bitmap);
+                //设置高质量插值法 
+                g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
+                //设置高质量,低速度呈现平滑程度 
+                g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+                //清空画布并以透明背景色填充 
+                g.Clear(Color.Transparent);
+                //在指定位置并且按指定大小绘制原图片的指定部分 
+                g.DrawImage(originalImage, new Rectangle(0, 0, ow, oh), new Rectangle(srcx, srcy, srcw, srch), GraphicsUnit.Pixel);
                 //以jpg格式保存缩略图 
                 bitmap.Save(thumbnailPath, System.Drawing.Imaging.ImageFormat.Jpeg);
             }
             catch (System.Exception e)
             {
                 // Rethrowing with "throw e" resets the stack trace to this line. The finally block
-                // still disposes all three objects.
+                // still disposes the objects made so far.
                 throw e;
             }
             finally
             {
                 originalImage.Dispose();
-                bitmap.Dispose();
-                g.Dispose();
+                if (bitmap != null) bitmap.Dispose();
+                if (g != null) g.Dispose();
             }
         }
 
@@ -219,58 +221,68 @@ namespace DataSync
                 String filepath = new FileInfo(Assembly.GetExecutingAssembly().Location).Directory.FullName + @"\dataAPP\ebook.db";
                 SQLiteConnection ec_conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", filepath));
                 ec_conn.Open();
-
-                string[] filedlist = fields.Split(new Char[] { ',' });
-
-                // Rows are removed before any new row is inserted, with no transaction around the
-                // delete and inserts. If an insert or an image step throws part way, the table
-                // keeps only the rows written so far. Rows whose xinhao is empty are never deleted
-                // here.
-                string sql1 = string.Format("delete from {0} where xinhao !=''", tablename);
-                SQLiteCommand ec_cmd = new SQLiteCommand(sql1, ec_conn);
-                ec_cmd.ExecuteNonQuery();
-
-                foreach (Dictionary<string, string> d in l)
+                SQLiteTransaction ec_tran = ec_conn.BeginTransaction();
+                try
                 {
-                    // Each row's images are fetched before its insert, so a slow or failing image
-                    // server delays every row after it. A download failure is logged inside
-                    // DownloadDataFromWeb and does not stop the row, but a thumbnail failure
-                    // throws out of this method.
-                    downloadfile(d["tupian"]);
-                    downloadfile(d["gongyitu"]);
+                    string[] filedlist = fields.Split(new Char[] { ',' });
 
-                    ec_cmd = new SQLiteCommand(ec_conn);
-                    int pindex = 0;
-                    string valuestr = "";
-                    foreach (var filed in filedlist)
-                    {
-                        string pname = "@p" + pindex;
-                        pindex++;
-                        valuestr = valuestr + pname + ",";
-                        // Backticks and spaces are trimmed so the JSON key matches the bare column
-                        // name, e.g. "`houdu-min`" looks up key houdu-min. The backticked list
-                        // itself is still used as the column list in the SQL text. A field missing
-                        // from the JSON row throws KeyNotFoundException, and a null value is
-                        // stored as an empty string.
-                        ec_cmd.Parameters.AddWithValue(pname, d[filed.Trim(new Char[] {'`',' '})] ?? "");
-                    }
-                    // Drops the trailing comma, e.g. "@p0,@p1,@p2," becomes "@p0,@p1,@p2". An
-                    // empty field list would make this Substring throw.
-                    valuestr = valuestr.Substring(0, valuestr.Length - 1);
-
-
-                    // Values go in as parameters. The table name and column list are pasted into
-                    // the SQL text, so they must come only from the fixed arrays in the sync
-                    // methods.
-                    string sql = string.Format("insert into {0} ({1}) values ({2})", tablename, fields, valuestr);
-
-                    ec_cmd.CommandText = sql;
+                    // Rows are removed before any new row is inserted, in one transaction with the
+                    // inserts. If an insert or an image step throws part way, the connection is
+                    // closed without a commit and the table keeps its old rows. Rows whose xinhao
+                    // is empty are never deleted here.
+                    string sql1 = string.Format("delete from {0} where xinhao !=''", tablename);
+                    SQLiteCommand ec_cmd = new SQLiteCommand(sql1, ec_conn);
                     ec_cmd.ExecuteNonQuery();
+
+                    foreach (Dictionary<string, string> d in l)
+                    {
+                        // Each row's images are fetched before its insert, so a slow or failing image
+                        // server delays every row after it. A download failure is logged inside
+                        // DownloadDataFromWeb and does not stop the row, but a thumbnail failure
+                        // throws out of this method.
+                        downloadfile(d["tupian"]);
+                        downloadfile(d["gongyitu"]);
+
+                        ec_cmd = new SQLiteCommand(ec_conn);
+                        int pindex = 0;
+                        string valuestr = "";
+                        foreach (var filed in filedlist)
+                        {
+                            string pname = "@p" + pindex;
+                            pindex++;
+                            valuestr = valuestr + pname + ",";
+                            // Backticks and spaces are trimmed so the JSON key matches the bare column
+                            // name, e.g. "`houdu-min`" looks up key houdu-min. The backticked list
+                            // itself is still used as the column list in the SQL text. A field missing
+                            // from the JSON row throws KeyNotFoundException, and a null value is
+                            // stored as an empty string.
+                            ec_cmd.Parameters.AddWithValue(pname, d[filed.Trim(new Char[] {'`',' '})] ?? "");
+                        }
+                        // Drops the trailing comma, e.g. "@p0,@p1,@p2," becomes "@p0,@p1,@p2". An
+                        // empty field list would make this Substring throw.
+                        valuestr = valuestr.Substring(0, valuestr.Length - 1);
+
+
+                        // Values go in as parameters. The table name and column list are pasted into
+                        // the SQL text, so they must come only from the fixed arrays in the sync
+                        // methods.
+                        string sql = string.Format("insert into {0} ({1}) values ({2})", tablename, fields, valuestr);
+
+                        ec_cmd.CommandText = sql;
+                        ec_cmd.ExecuteNonQuery();
+                    }
+
+                    ec_tran.Commit();
                 }
-
-              
-
-                ec_conn.Close();
+                finally
+                {
+                    ec_conn.Close();
+                }
+            }
+            else
+            {
+                // GetWebContent has logged the failure; the sync reports it and the table stays.
+                throw new WebException("get url error: " + url);
             }
         }
 
@@ -327,10 +339,9 @@ namespace DataSync
                 Directory.CreateDirectory(f.Directory.FullName);
             }
 
-            // A thumbnail is rebuilt when it is missing or when the big image was just downloaded.
-            // If the download failed and no big image exists, MakeThumbnail throws from
-            // Image.FromFile.
-            if (!System.IO.File.Exists(thumb_file) || needmake)
+            // A thumbnail is rebuilt when it is missing or when the big image was just downloaded,
+            // and only when there is a big image: a failed download has logged its error.
+            if (System.IO.File.Exists(big_file) && (!System.IO.File.Exists(thumb_file) || needmake))
             {
                 string mm = System.Configuration.ConfigurationManager.AppSettings.Get("makethumbnilmode");
                 if (string.IsNullOrEmpty(mm))

@@ -132,7 +132,8 @@ def test_second_sync_replaces_rows_with_xinhao(tmp_path):
 
 
 def test_pictures_fetched_only_when_changed_and_kept_inside(tmp_path):
-    pages = {"sq_jiaosuojian": [row(SQ, "A", tupian="wide.jpg"), row(SQ, "B", tupian="../evil.jpg")]}
+    pages = {"sq_jiaosuojian": [row(SQ, "A", tupian="wide.jpg"), row(SQ, "B", tupian="../evil.jpg"),
+                                row(SQ, "C", tupian="missing.jpg")]}
     (tmp_path / "data" / "files" / "__").mkdir(parents=True)  # "__/evil.jpg" is sent as "../evil.jpg" is
     shutil.copy(FILES / "wide.jpg", tmp_path / "data" / "files" / "__" / "evil.jpg")
     app, _ = sync(tmp_path, "eldavio", pages)
@@ -145,7 +146,7 @@ def test_pictures_fetched_only_when_changed_and_kept_inside(tmp_path):
     assert big.read_bytes() == (FILES / "sq" / "tall.jpg").read_bytes()
     assert jpeg_size(thumb) == (51, 154)
     assert not list(app.rglob("evil.jpg"))
-    assert [r[0] for r in db_rows(app, SQ)] == ["A", "B"]
+    assert [r[0] for r in db_rows(app, SQ)] == ["A", "B", "C"] and not (app / "update_error.txt").exists()
 
 
 @pytest.mark.parametrize("mode, wide, tall", [
@@ -161,11 +162,14 @@ def test_server_down_keeps_table(tmp_path):
     insert(make_app(tmp_path), SQ, old)
     app, rc = sync(tmp_path, "eldavio", {}, serve=False)
     assert "get url error" in (app / "get_webs_error.txt").read_text()
+    assert "电子样册数据更新失败" in (app / "update_error.txt").read_text(encoding="utf-8")
     assert db_rows(app, SQ) == as_rows([old])
 
 
-def test_row_missing_a_field_reports_failure(tmp_path):
-    broken = row(SQ, "A")
+def test_row_missing_a_field_reports_failure_and_keeps_table(tmp_path):
+    old, broken = row(SQ, "OLD"), row(SQ, "B")
+    insert(make_app(tmp_path), SQ, old)
     del broken["beizhu"]
-    app, rc = sync(tmp_path, "eldavio", {"sq_jiaosuojian": [broken]})
+    app, rc = sync(tmp_path, "eldavio", {"sq_jiaosuojian": [row(SQ, "A"), broken]})
     assert rc == 0 and "电子样册数据更新失败" in (app / "update_error.txt").read_text(encoding="utf-8")
+    assert db_rows(app, SQ) == as_rows([old])
