@@ -216,7 +216,7 @@ namespace DataSync
             string jsonstr = GetWebContent(url);
             if (!string.IsNullOrEmpty(jsonstr))
             {
-                Dictionary<string, string>[] l = JsonConvert.DeserializeObject<Dictionary<string, string>[]>(jsonstr);
+                Dictionary<string, string>[] rows = JsonConvert.DeserializeObject<Dictionary<string, string>[]>(jsonstr);
 
                 String filepath = new FileInfo(Assembly.GetExecutingAssembly().Location).Directory.FullName + @"\dataAPP\ebook.db";
                 SQLiteConnection ec_conn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", filepath));
@@ -224,7 +224,7 @@ namespace DataSync
                 SQLiteTransaction ec_tran = ec_conn.BeginTransaction();
                 try
                 {
-                    string[] filedlist = fields.Split(new Char[] { ',' });
+                    string[] fieldlist = fields.Split(new Char[] { ',' });
 
                     // Rows are removed before any new row is inserted, in one transaction with the
                     // inserts. If an insert or an image step throws part way, the connection is
@@ -234,19 +234,19 @@ namespace DataSync
                     SQLiteCommand ec_cmd = new SQLiteCommand(sql1, ec_conn);
                     ec_cmd.ExecuteNonQuery();
 
-                    foreach (Dictionary<string, string> d in l)
+                    foreach (Dictionary<string, string> row in rows)
                     {
                         // Each row's images are fetched before its insert, so a slow or failing image
                         // server delays every row after it. A download failure is logged inside
                         // DownloadDataFromWeb and does not stop the row, but a thumbnail failure
                         // throws out of this method.
-                        downloadfile(d["tupian"]);
-                        downloadfile(d["gongyitu"]);
+                        downloadfile(row["tupian"]);
+                        downloadfile(row["gongyitu"]);
 
                         ec_cmd = new SQLiteCommand(ec_conn);
                         int pindex = 0;
                         string valuestr = "";
-                        foreach (var filed in filedlist)
+                        foreach (var field in fieldlist)
                         {
                             string pname = "@p" + pindex;
                             pindex++;
@@ -256,7 +256,7 @@ namespace DataSync
                             // itself is still used as the column list in the SQL text. A field missing
                             // from the JSON row throws KeyNotFoundException, and a null value is
                             // stored as an empty string.
-                            ec_cmd.Parameters.AddWithValue(pname, d[filed.Trim(new Char[] {'`',' '})] ?? "");
+                            ec_cmd.Parameters.AddWithValue(pname, row[field.Trim(new Char[] {'`',' '})] ?? "");
                         }
                         // Drops the trailing comma, e.g. "@p0,@p1,@p2," becomes "@p0,@p1,@p2". An
                         // empty field list would make this Substring throw.
@@ -318,9 +318,9 @@ namespace DataSync
                 // A local file is downloaded again only when its MD5 differs from the hex string
                 // the server returns. If either side fails to give a hash, the values differ and
                 // the file is downloaded again, unless both sides come back empty.
-                string md5_1 = GetMD5HashFromFile(big_file);
-                string md5_2 = GetWebContent(md5_path);
-                if (md5_1 != md5_2)
+                string local_md5 = GetMD5HashFromFile(big_file);
+                string server_md5 = GetWebContent(md5_path);
+                if (local_md5 != server_md5)
                 {
                     DownloadDataFromWeb(file_path, big_file);
                     needmake = true;
@@ -343,13 +343,13 @@ namespace DataSync
             // and only when there is a big image: a failed download has logged its error.
             if (System.IO.File.Exists(big_file) && (!System.IO.File.Exists(thumb_file) || needmake))
             {
-                string mm = System.Configuration.ConfigurationManager.AppSettings.Get("makethumbnilmode");
-                if (string.IsNullOrEmpty(mm))
-                    mm = "SHW"; //长边按长度，短边按比例
+                string mode = System.Configuration.ConfigurationManager.AppSettings.Get("makethumbnilmode");
+                if (string.IsNullOrEmpty(mode))
+                    mode = "SHW"; //长边按长度，短边按比例
 
                 // The thumbnail target is 205x154. In the default SHW mode a 1000x500 image
                 // becomes 205x102, and a 500x1000 image becomes 77x154.
-                MakeThumbnail(big_file, thumb_file, 205, 154, mm);
+                MakeThumbnail(big_file, thumb_file, 205, 154, mode);
 
             }
 
