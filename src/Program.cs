@@ -31,8 +31,7 @@ namespace DataSync
                 byte[] buffer = client.DownloadData(url);
                 // Encoding.Default is the machine's ANSI code page, so non-ASCII JSON from a UTF-8
                 // server may be decoded differently on each machine.
-                string html = Encoding.Default.GetString(buffer);
-                return html;
+                return Encoding.Default.GetString(buffer);
             }
             catch (Exception e)
             {
@@ -58,9 +57,6 @@ namespace DataSync
                 WebClient client = new WebClient();
                 client.Encoding = Encoding.ASCII;
                 byte[] buffer = client.DownloadData(url);
-                string html = Encoding.Default.GetString(buffer);
-
-                WebHeaderCollection headerCollection = client.ResponseHeaders;
 
                 if (!string.IsNullOrEmpty(filename))
                 {
@@ -70,8 +66,7 @@ namespace DataSync
                         Directory.CreateDirectory(fi.Directory.FullName);
                     }
 
-                    // Only the raw bytes are written; the decoded string and the headers are not
-                    // used. The folder is created first because WriteAllBytes does not create
+                    // The folder is created first because WriteAllBytes does not create
                     // directories.
                     File.WriteAllBytes(filename, buffer);
                 }
@@ -124,7 +119,7 @@ namespace DataSync
                     // When the source is wider than the target ratio, a centred strip of full
                     // height is cut; otherwise a strip of full width is cut. For example, 400x100
                     // into 200x100 gives srcw=200 and srcx=100.
-                    if ((double)originalImage.Width / (double)originalImage.Height > (double)ow / (double)oh)
+                    if ((double)originalImage.Width / originalImage.Height > (double)ow / oh)
                     {
                         srch = originalImage.Height;
                         srcw = originalImage.Height * ow / oh;
