@@ -26,7 +26,7 @@ class Handler(BaseHTTPRequestHandler):
             return self.send_error(404)
         parts = path[len(PREFIX):].split("/")
         if parts[0] in ("getmd5", "getfile") and len(parts) == 3 and parts[1] == "file":
-            found = find_file(os.path.join(self.server.data, "files"), parts[2])
+            found = find_file(os.path.join(self.server.data, "files"), urllib.parse.unquote(parts[2]))
             if not found:
                 return self.send_error(404)
             body = open(found, "rb").read()

@@ -103,14 +103,14 @@ def jpeg_size(path):
 def test_company_sync(tmp_path, company):
     pages, expected = {}, {}
     for page, table, leibie in COMPANIES[company]:
-        rows = [row(table, page + "-1", leibie or "其他", "wide.jpg", "sq/tall.jpg"), row(table, page + "-2", leibie or "其他")]
+        rows = [row(table, page + "-1", leibie or "其他", "wide.jpg", "胶锁件/tall.jpg"), row(table, page + "-2", leibie or "其他")]
         expected[table] = as_rows(rows)
         pages[page] = rows + ([row(table, page + "-3", "别的")] if leibie else [])
     app, rc = sync(tmp_path, company, pages)
     assert rc == 0 and not (app / "update_error.txt").exists()
     for table, rows in expected.items():
         assert db_rows(app, table) == rows
-    for name in ("wide.jpg", "sq/tall.jpg"):
+    for name in ("wide.jpg", "胶锁件/tall.jpg"):
         assert (app / "big" / name).read_bytes() == (FILES / name).read_bytes()
         assert (app / "minipic" / name).exists()
 
@@ -141,9 +141,9 @@ def test_pictures_fetched_only_when_changed_and_kept_inside(tmp_path):
     stamps = big.stat().st_mtime_ns, thumb.stat().st_mtime_ns
     sync(tmp_path, "eldavio", pages)
     assert (big.stat().st_mtime_ns, thumb.stat().st_mtime_ns) == stamps
-    shutil.copy(FILES / "sq" / "tall.jpg", tmp_path / "data" / "files" / "wide.jpg")
+    shutil.copy(FILES / "胶锁件" / "tall.jpg", tmp_path / "data" / "files" / "wide.jpg")
     sync(tmp_path, "eldavio", pages)
-    assert big.read_bytes() == (FILES / "sq" / "tall.jpg").read_bytes()
+    assert big.read_bytes() == (FILES / "胶锁件" / "tall.jpg").read_bytes()
     assert jpeg_size(thumb) == (51, 154)
     assert not list(app.rglob("evil.jpg"))
     assert [r[0] for r in db_rows(app, SQ)] == ["A", "B", "C"] and not (app / "update_error.txt").exists()
@@ -153,8 +153,8 @@ def test_pictures_fetched_only_when_changed_and_kept_inside(tmp_path):
     ("HW", (205, 154), (205, 154)), ("W", (205, 102), (205, 615)), ("H", (308, 154), (51, 154)),
     ("SHW", (205, 102), (51, 154)), (None, (205, 102), (51, 154)), ("Cut", (205, 154), (205, 154))])
 def test_thumbnail_modes(tmp_path, mode, wide, tall):
-    app, _ = sync(tmp_path, "eldavio", {"sq_jiaosuojian": [row(SQ, "A", tupian="wide.jpg", gongyitu="sq/tall.jpg")]}, mode)
-    assert (jpeg_size(app / "minipic" / "wide.jpg"), jpeg_size(app / "minipic" / "sq" / "tall.jpg")) == (wide, tall)
+    app, _ = sync(tmp_path, "eldavio", {"sq_jiaosuojian": [row(SQ, "A", tupian="wide.jpg", gongyitu="胶锁件/tall.jpg")]}, mode)
+    assert (jpeg_size(app / "minipic" / "wide.jpg"), jpeg_size(app / "minipic" / "胶锁件" / "tall.jpg")) == (wide, tall)
 
 
 def test_server_down_keeps_table(tmp_path):
